@@ -16,7 +16,6 @@ public class Level
 	public GameObject finish = Make("Finish", 0.5f, 12);
 	public PlayerController player;
 	public LoadLevel button;
-	bool inAir;
 
 	static GameObject Make(string tag, float y, float z)
 	{
@@ -62,10 +61,11 @@ public class Level
 
 		var rb = ball.GetComponent<Rigidbody>();
 		rb.velocity.y -= 9.81f * Time.fixedDeltaTime;
-		var p = ball.transform.position += rb.velocity * Time.fixedDeltaTime;
-		if (p.y <= 0.5f) (ball.transform.position.y, rb.velocity.y) = (0.5f, 0);
-		if (p.y > 0.5f != inAir)
-			ball.SendMessage((inAir = !inAir) ? "OnCollisionExit" : "OnCollisionEnter", new Collision { gameObject = ground });
+		var p = ball.transform.position + rb.velocity * Time.fixedDeltaTime;
+		if (p.y <= 0.5f) (p.y, rb.velocity.y) = (0.5f, 0);
+		if (p.y > 0.5f != ball.transform.position.y > 0.5f)
+			ball.SendMessage(p.y > 0.5f ? "OnCollisionExit" : "OnCollisionEnter", new Collision { gameObject = ground });
+		ball.transform.position = p;
 		foreach (var item in pickUps.Append(finish).Where(i => !i.destroyed))
 		{
 			var d = item.transform.position - p;
