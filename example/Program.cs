@@ -71,7 +71,7 @@ public class Level
 			var d = item.transform.position - p;
 			if (d.x * d.x + d.y * d.y + d.z * d.z < 1) ball.SendMessage("OnTriggerEnter", item.GetComponent<Collider>());
 		}
-		foreach (var pickUp in pickUps.Where(i => !i.destroyed)) pickUp.SendMessage("Update");
+		foreach (var item in pickUps.Where(i => !i.destroyed).Append(ball)) item.SendMessage("Update");
 		camera.SendMessage("LateUpdate");
 		Console.WriteLine($"ball {ball.transform.position} camera {camera.transform.position} pick-up {pickUps[2].transform.eulerAngles} {player.countText.text}");
 		if (player.winPanel.activeSelf) Console.WriteLine(player.winText.text);

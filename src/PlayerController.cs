@@ -15,6 +15,7 @@ public class PlayerController : MonoBehaviour {
     private int currentlyTouchingGrounds;
     private static float ACCELEROMETER_THRESHOLD = 0.1f; // If accelerometer is above (or below) this threshold, we should make a correction
     private DateTime startTime;
+    private float mobileMoveUp;
 
 
     public Text countText;
@@ -31,6 +32,17 @@ public class PlayerController : MonoBehaviour {
         startTime = System.DateTime.Now;
     }
 
+    void Update()
+    {
+        if (Input.touchCount > 0)
+        {
+            if (Input.GetTouch(0).phase == TouchPhase.Began)
+            {
+                mobileMoveUp = 1 * mobileJumpBoost;
+            }
+        }
+    }
+
     // Friend to Update: This is where you put code that affects the Physics Engine
     // FixedUpdate is called every time the physics engine resolves (can be multiple times per frame)
     void FixedUpdate()
@@ -42,6 +54,7 @@ public class PlayerController : MonoBehaviour {
             Vector3 movement = GetMobileInput() + GetNonMobileInput();
             rb.AddForce(movement);
         }
+        mobileMoveUp = 0;
     }
 
     Vector3 GetMobileInput()
@@ -54,16 +67,6 @@ public class PlayerController : MonoBehaviour {
             // For example, y = -0.5 with a correction of 0.5 becomes 0, while y = 0.05 is left
             // unchanged.
             mobileMoveVertical += accelerometerCorrection;
-        }
-
-        float mobileMoveUp = 0;
-
-        if (Input.touchCount > 0)
-        {
-            if (Input.GetTouch(0).phase == TouchPhase.Began)
-            {
-                mobileMoveUp = 1 * mobileJumpBoost;
-            }
         }
 
         // mobileSpeed also scales the jump, so the upward force is mobileJumpBoost * mobileSpeed.

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: only what the game and its engine's part call. No drawing,
-// contacts or gravity: the engine's part sends those messages.
+// Stand-in for the Unity engine: only what the game and its engine's part call.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Built as the example's level; Input, Time and Application are static, so the tests stay in one class.
+// Input, Time and Application are static, so the tests stay in one class.
 public class GameTests : Level
 {
 	public GameTests()
@@ -44,9 +44,12 @@ public class GameTests : Level
 		Input.acceleration = new Vector3(0, 0.0625f, 0);
 		Assert.Equal(new Vector3(0, 0, 1.25f), Push());
 		(Input.acceleration, Input.touches) = (default, new[] { new Touch { phase = TouchPhase.Moved } });
+		ball.SendMessage("Update");
 		Assert.Equal(default, Push());
 		Input.touches[0].phase = TouchPhase.Began;
+		ball.SendMessage("Update");
 		Assert.Equal(new Vector3(0, 40, 0), Push());
+		Assert.Equal(default, Push());
 	}
 
 	[Fact]
