@@ -38,7 +38,7 @@ public class PlayerController : MonoBehaviour {
         {
             if (Input.GetTouch(0).phase == TouchPhase.Began)
             {
-                mobileMoveUp = 1 * mobileJumpBoost;
+                mobileMoveUp = mobileJumpBoost;
             }
         }
     }
